@@ -9,6 +9,7 @@ using ComBridge.ServiceReference;
 
 namespace SettlementService
 {
+    // Mono replaces a FaultException's own text with a generic one unless exception detail is included.
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, IncludeExceptionDetailInFaults = true)]
     public class StandInSettlementService : ISettlementService
     {
