@@ -344,7 +344,8 @@ namespace ComBridge
                 g_data_in = p_data_in;
                 Object[] p_data_in_a = (Object[])p_data_in;
                 Object[] p_data_out_a;
-                // InicializaServer treats a result of 1 as a failed login and throws p_txtError.
+                // InicializaServer treats a result of 1, or the 0 with no data that a transport
+                // failure gives below, as a failed login and throws p_txtError.
                 int respuesta = com.ProgramLogin(p_data_in_a, out p_data_out_a, out p_txtError);
                 p_data_out = p_data_out_a;
                 return respuesta;
@@ -713,7 +714,7 @@ namespace ComBridge
         {
             Set_Appserver(g_valueA, g_valueB);
             // ProgramLogin overwrites g_data_out and g_Txterror on every reconnect.
-            if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
+            if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1 || g_data_out is int)
             {
                 throw new COMException(g_Txterror);
             };
@@ -725,6 +726,10 @@ namespace ComBridge
         {
             g_valueA = valueA;
             g_valueB = valueB;
+            if (com != null)
+            {
+                ((IClientChannel)com).Abort();
+            }
             com = new ServiceWrapper<ComBridge.ServiceReference.ISettlementService>(valueA, valueB).Channel;
         }
         private void OnChannelFaulted(object sender, EventArgs e)
