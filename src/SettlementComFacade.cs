@@ -344,8 +344,8 @@ namespace ComBridge
                 g_data_in = p_data_in;
                 Object[] p_data_in_a = (Object[])p_data_in;
                 Object[] p_data_out_a;
-                // InicializaServer treats a result of 1, or the 0 with no data that a transport
-                // failure gives below, as a failed login and throws p_txtError.
+                // InicializaServer treats a result of 1, or the integer 0 that a transport failure
+                // leaves in p_data_out below, as a failed login and throws p_txtError.
                 int respuesta = com.ProgramLogin(p_data_in_a, out p_data_out_a, out p_txtError);
                 p_data_out = p_data_out_a;
                 return respuesta;
