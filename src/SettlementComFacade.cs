@@ -14,7 +14,7 @@ namespace ComBridge
     [Guid("F646BAF1-AF37-430A-BC12-D6A6ABA692B5")]
     public interface ISettlementComFacade
     {
-        void Set_Appserver(string valueA, string valueB);
+        void Set_Appserver(string servidor, string puerto);
         int ProgramLogin(Object p_data_in, out Object p_data_out, out string p_txtError);
         int Generic(Object pDataIN,
                     out Object pDataOUT);
@@ -69,8 +69,8 @@ namespace ComBridge
         /// The last Set_Appserver arguments are kept here so a reconnect can rebuild the channel
         /// with the same values.
         /// </summary>
-        string g_valueA;
-        string g_valueB;
+        string g_servidor;
+        string g_puerto;
 
         /// <summary>
         /// This user-facing text replaces the transport detail whenever a timeout or communication
@@ -712,7 +712,7 @@ namespace ComBridge
         /// </summary>
         private void InicializaServer()
         {
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_servidor, g_puerto);
             // ProgramLogin overwrites g_data_out and g_Txterror on every reconnect.
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1 || g_data_out is int)
             {
@@ -722,15 +722,15 @@ namespace ComBridge
         /// <summary>
         /// The arguments are stored first, so a reconnect reuses exactly these values.
         /// </summary>
-        public void Set_Appserver(string valueA, string valueB)
+        public void Set_Appserver(string servidor, string puerto)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
+            g_servidor = servidor;
+            g_puerto = puerto;
             if (com != null)
             {
                 ((IClientChannel)com).Abort();
             }
-            com = new ServiceWrapper<ComBridge.ServiceReference.ISettlementService>(valueA, valueB).Channel;
+            com = new ServiceWrapper<ComBridge.ServiceReference.ISettlementService>(servidor, puerto).Channel;
         }
         private void OnChannelFaulted(object sender, EventArgs e)
         {
