@@ -87,17 +87,16 @@ namespace ComBridge
         {
             try
             {
-                Object return_OwnerData;
-                return_OwnerData = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
+                Object respuesta = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
                 // A null return is mapped to DBNull so the COM caller receives a Null variant
                 // rather than Empty.
-                if (return_OwnerData == null)
+                if (respuesta == null)
                 {
                     return DBNull.Value; ;
                 }
                 else
                 {
-                    return return_OwnerData;
+                    return respuesta;
                 }
             }
             catch (System.ServiceModel.FaultException ex)
@@ -107,29 +106,27 @@ namespace ComBridge
             catch (System.ServiceModel.CommunicationException ex)
             {
                 InicializaServer();
-                Object return_OwnerData;
-                return_OwnerData = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-                if (return_OwnerData == null)
+                Object respuesta = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
+                if (respuesta == null)
                 {
                     return DBNull.Value; ;
                 }
                 else
                 {
-                    return return_OwnerData;
+                    return respuesta;
                 }
             }
             catch (System.TimeoutException)
             {
                 InicializaServer();
-                Object return_OwnerData;
-                return_OwnerData = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-                if (return_OwnerData == null)
+                Object respuesta = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
+                if (respuesta == null)
                 {
                     return DBNull.Value; ;
                 }
                 else
                 {
-                    return return_OwnerData;
+                    return respuesta;
                 }
             }
             catch (Exception ex)
@@ -160,12 +157,11 @@ namespace ComBridge
             }
             try
             {
-                Object return_OwnerData;
-                return_OwnerData = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref ParamsActual, ref OwnerData);
+                Object respuesta = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref ParamsActual, ref OwnerData);
                 // The caller always gets "" back in Params after a call that returns normally.
                 // Whatever the service wrote into ParamsActual is not passed back.
                 Params = "";
-                return return_OwnerData;
+                return respuesta;
             }
             catch (System.ServiceModel.FaultException ex)
             {
@@ -174,18 +170,16 @@ namespace ComBridge
             catch (System.ServiceModel.CommunicationException ex)
             {
                 InicializaServer();
-                Object return_OwnerData;
-                return_OwnerData = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref ParamsActual, ref OwnerData);
+                Object respuesta = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref ParamsActual, ref OwnerData);
                 Params = "";
-                return return_OwnerData;
+                return respuesta;
             }
             catch (System.TimeoutException)
             {
                 InicializaServer();
-                Object return_OwnerData;
-                return_OwnerData = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref ParamsActual, ref OwnerData);
+                Object respuesta = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref ParamsActual, ref OwnerData);
                 Params = "";
-                return return_OwnerData;
+                return respuesta;
             }
             catch (Exception ex)
             {
@@ -198,21 +192,21 @@ namespace ComBridge
         /// </summary>
         public Object AS_DataRequest(string ProviderName, Object Data)
         {
-            Object[] ParamsActual;
+            Object[] DataActual;
             if (!(Data is DBNull))
             {
-                ParamsActual = (Object[])Data;
+                DataActual = (Object[])Data;
             }
             else
             {
                 // A Null variant is sent as a one-element array holding an empty string.
-                ParamsActual = new Object[1];
-                ParamsActual[0] = "";
+                DataActual = new Object[1];
+                DataActual[0] = "";
             }
 
             try
             {
-                return com.AS_DataRequest(ProviderName, ParamsActual);
+                return com.AS_DataRequest(ProviderName, DataActual);
             }
             catch (System.ServiceModel.FaultException ex)
             {
@@ -221,7 +215,7 @@ namespace ComBridge
             catch (System.ServiceModel.CommunicationException ex)
             {
                 InicializaServer();
-                return com.AS_DataRequest(ProviderName, ParamsActual);
+                return com.AS_DataRequest(ProviderName, DataActual);
             }
             catch (System.TimeoutException tex)
             {
