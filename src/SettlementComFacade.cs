@@ -92,7 +92,7 @@ namespace ComBridge
                 // rather than Empty.
                 if (respuesta == null)
                 {
-                    return DBNull.Value; ;
+                    return DBNull.Value;
                 }
                 else
                 {
@@ -109,7 +109,7 @@ namespace ComBridge
                 Object respuesta = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
                 if (respuesta == null)
                 {
-                    return DBNull.Value; ;
+                    return DBNull.Value;
                 }
                 else
                 {
@@ -122,7 +122,7 @@ namespace ComBridge
                 Object respuesta = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
                 if (respuesta == null)
                 {
-                    return DBNull.Value; ;
+                    return DBNull.Value;
                 }
                 else
                 {
@@ -146,7 +146,7 @@ namespace ComBridge
             if (Params is DBNull)
                 Params = "";
             Object[] ParamsActual;
-            if (Params is Object[] && !(Params is DBNull))
+            if (Params is Object[])
             {
                 ParamsActual = (Object[])Params;
             }
@@ -499,8 +499,7 @@ namespace ComBridge
             try
             {
                 Object[] pDataIN_A = (Object[])pDataIN;
-                int respuesta = com.GenerarRMT(pDataIN_A);
-                return respuesta;
+                return com.GenerarRMT(pDataIN_A);
             }
             catch (System.ServiceModel.FaultException ex)
             {
@@ -711,7 +710,7 @@ namespace ComBridge
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1 || g_data_out is int)
             {
                 throw new COMException(g_Txterror);
-            };
+            }
         }
         /// <summary>
         /// The arguments are stored first, so a reconnect reuses exactly these values.
