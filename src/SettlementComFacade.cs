@@ -103,7 +103,7 @@ namespace ComBridge
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
                 Object respuesta = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
@@ -167,7 +167,7 @@ namespace ComBridge
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
                 Object respuesta = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref ParamsActual, ref OwnerData);
@@ -212,7 +212,7 @@ namespace ComBridge
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
                 return com.AS_DataRequest(ProviderName, DataActual);
@@ -237,7 +237,7 @@ namespace ComBridge
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
                 return com.AS_GetProviderNames();
@@ -262,7 +262,7 @@ namespace ComBridge
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
                 return com.AS_GetParams(ProviderName, ref OwnerData);
@@ -286,7 +286,7 @@ namespace ComBridge
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
                 return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
@@ -564,7 +564,7 @@ namespace ComBridge
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
                 Object[] pDataIN_A = (Object[])pDataIN;
@@ -573,7 +573,7 @@ namespace ComBridge
                 pDataOUT = pDataOUT_A;
                 return respuesta;
             }
-            catch (System.TimeoutException tex)
+            catch (System.TimeoutException)
             {
                 InicializaServer();
                 Object[] pDataIN_A = (Object[])pDataIN;
@@ -639,7 +639,7 @@ namespace ComBridge
             {
                 throw new System.Runtime.InteropServices.COMException(ex.Message);
             }
-            catch (System.ServiceModel.CommunicationException ex)
+            catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
                 Object[] pDataIN_A = (Object[])pDataIn;
@@ -648,7 +648,7 @@ namespace ComBridge
                 pDataOut = pDataOut_A;
                 return respuesta;
             }
-            catch (System.TimeoutException tex)
+            catch (System.TimeoutException)
             {
                 InicializaServer();
                 Object[] pDataIN_A = (Object[])pDataIn;
